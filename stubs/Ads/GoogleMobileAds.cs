@@ -25,10 +25,7 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition { Top, Bottom }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 

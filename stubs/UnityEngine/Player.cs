@@ -299,7 +299,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
             if (file != null)
             {
