@@ -21,7 +21,7 @@ public class GameOver : MonoBehaviour
 
 
 
-        // A win unlocks the next level here, so this screen must run once per finished game.
+        // A win on the newest unlocked level unlocks the next one here.
         isGameWin = GameControl.getIntance. isGameSuccess;
 
         levelNum.text = GameControl.getIntance.clckLevel.ToString();
@@ -30,7 +30,7 @@ public class GameOver : MonoBehaviour
         {
             theVideo.gameObject.SetActive(false);
             int level = GameControl.getIntance.getLevel();
-            GameControl.getIntance.setLevel(level += 1);///////////self setLevelFinish
+            GameControl.getIntance.setLevel(Mathf.Max(level, GameControl.getIntance.clckLevel + 1));///////////self setLevelFinish
 
 
             getSp1 = Resources.Load("Over/tu_14", typeof(Sprite)) as Sprite;

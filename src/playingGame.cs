@@ -201,9 +201,8 @@ public class playingGame : MonoBehaviour
         if (arrowCount == 0) {
             return;
         }
-        // The integer division truncates before rounding: 12 pieces give 30 degrees, while 7 give
-        // 51, which leaves a 54-degree last gap.
-        int angle = Mathf.RoundToInt(360 / arrowCount);
+        // The pieces stand evenly around the disc: 12 give 30 degrees, 7 give about 51.4.
+        float angle = 360f / arrowCount;
         for (int i = 1; i <= arrowCount; i++) {
             GameObject A = (GameObject)Instantiate(arrowGameObject, new Vector3(0, 0, 0), Quaternion.Euler(0f, 0f, 0f));
             // Obstacles reuse the fired-piece prefab without its movement script, so they only
@@ -342,13 +341,13 @@ public class playingGame : MonoBehaviour
                 // counter moves on, the repeated checks below no longer match its name.
                 if (now2.Name == ("time" + forTimeID) && forTimeID <= changCount)
                 {
-                    time1[forTimeID - 1] = float.Parse(now2.InnerText);
+                    time1[forTimeID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forTimeID++;
                 }
 
                 if (now2.Name == ("angleSpeed" + forAngeleID) && forAngeleID <= changCount)
                 {
-                    angleSpeed[forAngeleID - 1] = float.Parse(now2.InnerText);
+                    angleSpeed[forAngeleID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forAngeleID++;
                 }
                 // originBall sets the obstacle count, and readyBall sets the number of pieces to
@@ -366,13 +365,13 @@ public class playingGame : MonoBehaviour
 
                 if (now2.Name == ("time" + forTimeID) && forTimeID <= changCount)
                 {
-                    time1[forTimeID - 1] = float.Parse(now2.InnerText);
+                    time1[forTimeID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forTimeID++;
                 }
 
                 if (now2.Name == ("angleSpeed" + forAngeleID) && forAngeleID <= changCount)
                 {
-                    angleSpeed[forAngeleID - 1] = float.Parse(now2.InnerText);
+                    angleSpeed[forAngeleID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forAngeleID++;
                 }
 

@@ -148,6 +148,12 @@ public class JobTests
         Game.LoseLevel1();
         Game.Open("ChooseLevel");
         Assert.Equal("ChooseLevel", Player.scene);
+        // Winning an old level again unlocks nothing.
+        Game.Boot(before: () => PlayerPrefs.SetInt("LEVELID", 3));
+        Game.Open("Play");
+        Game.Open("1");
+        Game.WinLevel1();
+        Assert.Equal(3, GameControl.getIntance.getLevel());
     }
 
     [Fact]

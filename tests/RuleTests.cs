@@ -12,11 +12,15 @@ public class RuleTests
     public void LevelDataNeedsChangeCountFirstIgnoresEntriesPastItAndTakesTheLastId()
     {
         playingGame game = new playingGame();
+        // Level files write decimals with a point, whatever the device's language.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         game.ProcessGameDataFromXML(new TextAsset("<plist><a id='3'><time1>9</time1></a><b id='7'><ChangeCount>2</ChangeCount>"
-            + "<time1>1</time1><angleSpeed1>10</angleSpeed1><time2>2</time2><angleSpeed2>20</angleSpeed2><time3>3</time3>"
+            + "<time1>1.5</time1><angleSpeed1>10</angleSpeed1><time2>2</time2><angleSpeed2>20</angleSpeed2><time3>3</time3>"
             + "<originBall>5</originBall><readyBall>6</readyBall></b></plist>"));
         Assert.Equal(7, game.modeType);
-        Assert.Equal(new[] { 1f, 2f }, game.time1);
+        System.Globalization.CultureInfo.CurrentCulture = culture;
+        Assert.Equal(new[] { 1.5f, 2f }, game.time1);
         Assert.Equal(new[] { 10f, 20f }, game.angleSpeed);
         Assert.Equal((5, 6), (game.inballsNum, game.outballsNum));
     }

@@ -80,7 +80,7 @@ namespace UnityEngine
 
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
-        public static int RoundToInt(float f) => (int)Math.Round(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public struct Color
