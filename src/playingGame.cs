@@ -47,8 +47,8 @@ public class playingGame : MonoBehaviour
     public GameObject CircleGameObject;
     public GameObject ViewCircleGameObject;
 
-    Tweener er1;
-    Tweener er2;
+    Tweener growTween;
+    Tweener shrinkTween;
 
     [HideInInspector]
     public int changCount;
@@ -58,7 +58,7 @@ public class playingGame : MonoBehaviour
     public float[] angleSpeed;
     public GameObject impacteffect;
 
-    Tweener er3;
+    Tweener flashTween;
 
     void Awake()
     {
@@ -170,23 +170,23 @@ public class playingGame : MonoBehaviour
         Arrows = new GameObject[arrowCount];
         for (int i = 0; i < arrowCount; i++) {
 
-            GameObject A = (GameObject)Instantiate(arrowGameObject, new Vector3(0, 0, 0), Quaternion.Euler(0f, 0f, 0f));
+            GameObject arrow = Instantiate(arrowGameObject, Vector3.zero, Quaternion.identity);
 
             if (this.gameObject)
             {
 
-                A.transform.parent = this.gameObject.transform;
+                arrow.transform.parent = this.gameObject.transform;
                 if (i == 0)
                 {
-                    A.transform.localPosition = new Vector3(0, -230, 0);
-                    A.GetComponent<ArrowControl>().isStart = true;
+                    arrow.transform.localPosition = new Vector3(0, -230, 0);
+                    arrow.GetComponent<ArrowControl>().isStart = true;
                 }
                 else
                 {
-                    A.transform.localPosition = new Vector3(0, -460, 0);
+                    arrow.transform.localPosition = new Vector3(0, -460, 0);
                 }
-                A.transform.localScale = new Vector3(0.158f, 1.4f, 0.72f);
-                Arrows[i] = A;
+                arrow.transform.localScale = new Vector3(0.158f, 1.4f, 0.72f);
+                Arrows[i] = arrow;
             }
         }
         // arrowCount must be at least 1; with 0 this index is -1 and throws.
@@ -204,27 +204,27 @@ public class playingGame : MonoBehaviour
         // The pieces stand evenly around the disc: 12 give 30 degrees, 7 give about 51.4.
         float angle = 360f / arrowCount;
         for (int i = 1; i <= arrowCount; i++) {
-            GameObject A = (GameObject)Instantiate(arrowGameObject, new Vector3(0, 0, 0), Quaternion.Euler(0f, 0f, 0f));
+            GameObject arrow = Instantiate(arrowGameObject, Vector3.zero, Quaternion.identity);
             // Obstacles reuse the fired-piece prefab without its movement script, so they only
             // turn with the disc.
-            Destroy(A.GetComponent<ArrowControl>());
-            A.transform.parent = CircleGameObject.transform;
-            A.transform.localScale = new Vector3(0.158f, 1.4f, 0.72f);
+            Destroy(arrow.GetComponent<ArrowControl>());
+            arrow.transform.parent = CircleGameObject.transform;
+            arrow.transform.localScale = new Vector3(0.158f, 1.4f, 0.72f);
             if (i == 1)
             {
-                A.transform.localPosition = new Vector3(0, inballDistance, 0);
-                A.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+                arrow.transform.localPosition = new Vector3(0, inballDistance, 0);
+                arrow.transform.localRotation = Quaternion.identity;
             }
             else
             {
                 // This rotates (0, r) by -angle*(i-1), and the cos term of x is multiplied by 0.
                 // With r = -162 and 90 degrees the piece lands at (162, 0), and its rotation of 90
                 // keeps the first piece's facing toward the centre.
-                A.transform.localPosition = new Vector3(Mathf.Cos(-Mathf.PI / 180 * angle * (i - 1)) * 0 + inballDistance * Mathf.Sin(-Mathf.PI / 180 * angle * (i - 1)), inballDistance * Mathf.Cos(-Mathf.PI / 180 * angle * (i - 1)), 0);
-                A.transform.localRotation = Quaternion.Euler(0f, 0f, angle * (i - 1));
+                arrow.transform.localPosition = new Vector3(Mathf.Cos(-Mathf.Deg2Rad * angle * (i - 1)) * 0 + inballDistance * Mathf.Sin(-Mathf.Deg2Rad * angle * (i - 1)), inballDistance * Mathf.Cos(-Mathf.Deg2Rad * angle * (i - 1)), 0);
+                arrow.transform.localRotation = Quaternion.Euler(0f, 0f, angle * (i - 1));
             }
 
-            A.GetComponent<PolygonCollider2D>().enabled = true;
+            arrow.GetComponent<PolygonCollider2D>().enabled = true;
         }
     }
 
@@ -270,17 +270,17 @@ public class playingGame : MonoBehaviour
 
         // SetRelative makes the scale additive, so the second tween's -0.25 returns the text to
         // its starting size after 0.1 s in total.
-        er1 = arrowText.transform.DOScale(new Vector3(0.25f, 0.25f, 0f), 0.05f).SetRelative().SetEase(Ease.OutCubic);
+        growTween = arrowText.transform.DOScale(new Vector3(0.25f, 0.25f, 0f), 0.05f).SetRelative().SetEase(Ease.OutCubic);
 
 
-        er1.onComplete = () =>
+        growTween.onComplete = () =>
         {
 
-            er2 = arrowText.transform.DOScale(new Vector3(-0.25f, -0.25f, 0f), 0.05f).SetRelative().SetEase(Ease.OutCubic);
+            shrinkTween = arrowText.transform.DOScale(new Vector3(-0.25f, -0.25f, 0f), 0.05f).SetRelative().SetEase(Ease.OutCubic);
 
 
 
-            er2.onComplete = () =>
+            shrinkTween.onComplete = () =>
             {
 
                 SceneManager.LoadScene("GameOver");
@@ -301,9 +301,7 @@ public class playingGame : MonoBehaviour
     public void Load_Data_From_XML(int currentLevel) {
         // Loads Resources/Xml/level{n}. If that asset is missing the result is null, and reading
         // its text throws.
-        var bundle = (Resources.Load("Xml/level" + currentLevel)) as TextAsset;
-
-        ProcessGameDataFromXML(bundle);
+        ProcessGameDataFromXML(Resources.Load("Xml/level" + currentLevel) as TextAsset);
     }
 
 
@@ -316,21 +314,21 @@ public class playingGame : MonoBehaviour
 
         // Expects a root named plist. Each child's id attribute overwrites modeType, so the last
         // child's id wins.
-        XmlNodeList xlt = xmlDoc.SelectSingleNode("plist").ChildNodes;
+        XmlNodeList levels = xmlDoc.SelectSingleNode("plist").ChildNodes;
 
-        foreach (XmlElement xl1 in xlt)
+        foreach (XmlElement level in levels)
         {
 
 
-            modeType = System.Int32.Parse(xl1.GetAttribute("id").ToString());
+            modeType = System.Int32.Parse(level.GetAttribute("id"));
 
-            foreach (XmlElement now2 in xl1.ChildNodes)
+            foreach (XmlElement entry in level.ChildNodes)
             {
                 // ChangeCount must come before its time and angleSpeed elements, because it
                 // allocates the arrays they fill.
-                if (now2.Name == "ChangeCount")
+                if (entry.Name == "ChangeCount")
                 {
-                    changCount = System.Int32.Parse(now2.InnerText);
+                    changCount = System.Int32.Parse(entry.InnerText);
                     time1 = new float[changCount];
                     angleSpeed = new float[changCount];
                 }
@@ -339,39 +337,39 @@ public class playingGame : MonoBehaviour
                 // Entries are taken strictly in sequence (time1, time2, ...), and any beyond
                 // ChangeCount are ignored. Each element fills at most one slot, because once the
                 // counter moves on, the repeated checks below no longer match its name.
-                if (now2.Name == ("time" + forTimeID) && forTimeID <= changCount)
+                if (entry.Name == ("time" + forTimeID) && forTimeID <= changCount)
                 {
-                    time1[forTimeID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                    time1[forTimeID - 1] = float.Parse(entry.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forTimeID++;
                 }
 
-                if (now2.Name == ("angleSpeed" + forAngeleID) && forAngeleID <= changCount)
+                if (entry.Name == ("angleSpeed" + forAngeleID) && forAngeleID <= changCount)
                 {
-                    angleSpeed[forAngeleID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                    angleSpeed[forAngeleID - 1] = float.Parse(entry.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forAngeleID++;
                 }
                 // originBall sets the obstacle count, and readyBall sets the number of pieces to
                 // fire.
-                if (now2.Name == "originBall")
+                if (entry.Name == "originBall")
                 {
-                    inballsNum = System.Int32.Parse(now2.InnerText);
+                    inballsNum = System.Int32.Parse(entry.InnerText);
                 }
 
-                if (now2.Name == "readyBall")
+                if (entry.Name == "readyBall")
                 {
-                    outballsNum = System.Int32.Parse(now2.InnerText);
+                    outballsNum = System.Int32.Parse(entry.InnerText);
                 }
 
 
-                if (now2.Name == ("time" + forTimeID) && forTimeID <= changCount)
+                if (entry.Name == ("time" + forTimeID) && forTimeID <= changCount)
                 {
-                    time1[forTimeID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                    time1[forTimeID - 1] = float.Parse(entry.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forTimeID++;
                 }
 
-                if (now2.Name == ("angleSpeed" + forAngeleID) && forAngeleID <= changCount)
+                if (entry.Name == ("angleSpeed" + forAngeleID) && forAngeleID <= changCount)
                 {
-                    angleSpeed[forAngeleID - 1] = float.Parse(now2.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                    angleSpeed[forAngeleID - 1] = float.Parse(entry.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                     forAngeleID++;
                 }
 
@@ -419,11 +417,11 @@ public class playingGame : MonoBehaviour
 
         // The hit flash grows to 0.9 while fading out over 0.5 s, and GameOver loads when the
         // scale tween ends.
-        er3 = impacteffect.transform.DOScale(new Vector3(0.9f, 0.9f, 0), 0.5f);
+        flashTween = impacteffect.transform.DOScale(new Vector3(0.9f, 0.9f, 0), 0.5f);
 
         impacteffect.GetComponent<Image>().DOFade(0, 0.5f);
 
-        er3.onComplete = () =>
+        flashTween.onComplete = () =>
         {
 
             SceneManager.LoadScene("GameOver");
