@@ -34,7 +34,7 @@ public class ArrowControl : MonoBehaviour
             if (isMove && transform.localPosition.y >= -2.5f)
             {
                 transform.localPosition = new Vector3(0, -2.5f, 0);
-                transform.localRotation = Quaternion.Euler(0, 0, 0);
+                transform.localRotation = Quaternion.identity;
                 transform.parent = playingGame.getIntance.CircleGameObject.transform;
                 isMove = false;
                 isStart = false;
@@ -59,8 +59,8 @@ public class ArrowControl : MonoBehaviour
 
             if (isMove)
             {
-                // -Vector3.down is up, so the arrow climbs at moveSpeed per second.
-                transform.Translate(-Vector3.down * moveSpeed * Time.deltaTime);
+                // The arrow climbs at moveSpeed per second.
+                transform.Translate(Vector3.up * moveSpeed * Time.deltaTime);
             }
 
         }
