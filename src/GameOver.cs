@@ -13,7 +13,7 @@ public class GameOver : MonoBehaviour
 
     public Button theVideo;
 
-    Sprite getSp1, getSp2;
+    Sprite nextSprite, resultSprite;
 
     // Start is called before the first frame update
     void Start()
@@ -33,10 +33,10 @@ public class GameOver : MonoBehaviour
             GameControl.getIntance.setLevel(Mathf.Max(level, GameControl.getIntance.clckLevel + 1));///////////self setLevelFinish
 
 
-            getSp1 = Resources.Load("Over/tu_14", typeof(Sprite)) as Sprite;
+            nextSprite = Resources.Load("Over/tu_14", typeof(Sprite)) as Sprite;
             
 
-            getSp2 = Resources.Load("Over/tu_15", typeof(Sprite)) as Sprite;
+            resultSprite = Resources.Load("Over/tu_15", typeof(Sprite)) as Sprite;
            
 
         }
@@ -53,16 +53,16 @@ public class GameOver : MonoBehaviour
                 theVideo.gameObject.SetActive(false);
             }
 
-            getSp1 = Resources.Load("Over/tu_16", typeof(Sprite)) as Sprite;
+            nextSprite = Resources.Load("Over/tu_16", typeof(Sprite)) as Sprite;
           
 
-            getSp2 = Resources.Load("Over/tu_17", typeof(Sprite)) as Sprite;
+            resultSprite = Resources.Load("Over/tu_17", typeof(Sprite)) as Sprite;
            
             
         }
 
-        next.GetComponent<Image>().overrideSprite = getSp1;
-        result.GetComponent<Image>().overrideSprite = getSp2;
+        next.overrideSprite = nextSprite;
+        result.overrideSprite = resultSprite;
 
     }
 

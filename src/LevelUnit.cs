@@ -12,7 +12,7 @@ public class LevelUnit : MonoBehaviour
     private Button unitButton;
     private Text unitText;
 
-    Sprite getSp;
+    Sprite unitSprite;
 
     // Start is called before the first frame update
     void Start()
@@ -28,7 +28,7 @@ public class LevelUnit : MonoBehaviour
 
         // The level number comes from the object name; a name that isn't a number makes int.Parse
         // throw.
-        unitNum = int.Parse(transform.Find("Text").GetComponent<Text>().text);
+        unitNum = int.Parse(unitText.text);
 
         unitButton = GetComponent<Button>();
         unitButton.onClick.AddListener(GO);
@@ -41,25 +41,25 @@ public class LevelUnit : MonoBehaviour
         // Higher levels are locked: their number is hidden and the button turned off.
         if (unitNum > currentLevel)
         {
-            getSp = Resources.Load("Choose/tu_27", typeof(Sprite)) as Sprite;
+            unitSprite = Resources.Load("Choose/tu_27", typeof(Sprite)) as Sprite;
 
             unitText.enabled = false;
 
-            unitButton.GetComponent<Button>().enabled = false;
+            unitButton.enabled = false;
 
         }
         else if (unitNum == currentLevel)
         {
-            getSp = Resources.Load("Choose/tu_10", typeof(Sprite)) as Sprite;
+            unitSprite = Resources.Load("Choose/tu_10", typeof(Sprite)) as Sprite;
           
         }
         else
         {
-            getSp = Resources.Load("Choose/tu_8", typeof(Sprite)) as Sprite;
+            unitSprite = Resources.Load("Choose/tu_8", typeof(Sprite)) as Sprite;
             
         }
 
-        unitButton.GetComponent<Image>().overrideSprite = getSp;
+        unitButton.GetComponent<Image>().overrideSprite = unitSprite;
     }
 
 
