@@ -99,8 +99,8 @@ public class ADControl : MonoBehaviour
 
         // Mintegral needs the unit registered with the plugin before requestRewardedVideo in
         // loadMVVideo can load it.
-        string[] hh = { mvVideoUnitid };
-        Mintegral.loadRewardedVideoPluginsForAdUnits(hh);
+        string[] videoUnitIds = { mvVideoUnitid };
+        Mintegral.loadRewardedVideoPluginsForAdUnits(videoUnitIds);
 
        
         LoadIntersititial();
@@ -158,8 +158,7 @@ public class ADControl : MonoBehaviour
     void admobBanner()
     {
 
-        string id = "YOUR_ADMOB_BANNER_ID";
-        bannerView = new BannerView(id, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
+        bannerView = new BannerView("YOUR_ADMOB_BANNER_ID", GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
 
         AdRequest request = new AdRequest.Builder().Build();
 
@@ -209,8 +208,8 @@ public class ADControl : MonoBehaviour
         info.adCategory = MTGAdCategory.MTGAD_CATEGORY_ALL;
 
         // The unit is registered before the request, as the Mintegral plugin expects.
-        MTGInterstitialInfo[] hh = { info };
-        Mintegral.loadInterstitialPluginsForAdUnits(hh);
+        MTGInterstitialInfo[] interstitialInfos = { info };
+        Mintegral.loadInterstitialPluginsForAdUnits(interstitialInfos);
 
         Mintegral.requestInterstitialAd(mvinterUnitid);
     }
@@ -431,8 +430,7 @@ public class ADControl : MonoBehaviour
     public void loadAdmobIntertitial()
     {
         print("loadAdmobIntertitial");
-         string strAdUnitID = "YOUR_ADMOB_INTERSTITIAL_ID";
-         interstitialADMOB = new GoogleMobileAds.Api.InterstitialAd(strAdUnitID);
+         interstitialADMOB = new GoogleMobileAds.Api.InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
          
          AdRequest request = new AdRequest.Builder().Build();
          interstitialADMOB.LoadAd(request);
@@ -470,7 +468,7 @@ public class ADControl : MonoBehaviour
     /// <summary>
     /// Set only by the Audience Network load callback and cleared on show.
     /// </summary>
-    private bool isLoaded;
+    private bool fbVideoIsLoaded;
     public void LoadRewardedVideoFB()
     {
         //视频回调 Facebook
@@ -481,7 +479,7 @@ public class ADControl : MonoBehaviour
         rewardedVideoAdFB.RewardedVideoAdDidLoad = (delegate ()
         {
             Debug.Log("RewardedVideo ad loaded.");
-            isLoaded = true;
+            fbVideoIsLoaded = true;
 
 
         });
@@ -511,10 +509,10 @@ public class ADControl : MonoBehaviour
   
     public void ShowRewardedVideoFB()
     {
-        if (isLoaded)
+        if (fbVideoIsLoaded)
         {
             rewardedVideoAdFB.Show();
-            isLoaded = false;
+            fbVideoIsLoaded = false;
         }
         else {
             showMVVideo();
@@ -529,8 +527,7 @@ public class ADControl : MonoBehaviour
     static void VideoCompletedSuccess()
     {
         //跳过当前关，进入下一关
-        int level = GameControl.getIntance.getLevel();
-        GameControl.getIntance.setLevel(level+=1);
+        GameControl.getIntance.setLevel(GameControl.getIntance.getLevel() + 1);
 
         GameControl.getIntance.setClickLevel(GameControl.getIntance.getLevel());
         GameControl.getIntance.setGameMode(GameMode.gameplaying);
