@@ -15,7 +15,7 @@ public class localRotation : MonoBehaviour
     public float[] rotateSpeedTime;
     private float mTime = 0;
     private int rotateCount = 0;
-    Tweener te;
+    Tweener impactTween;
 
     // Start is called before the first frame update
     void Start()
@@ -75,8 +75,8 @@ public class localRotation : MonoBehaviour
     public void impactAnimation()
     {
         // Quick 10-unit bump up and back when an arrow sticks.
-        te = transform.DOLocalMoveY(10, 0.05f).SetEase(Ease.OutCubic).SetRelative();
-        te.onComplete = delegate ()
+        impactTween = transform.DOLocalMoveY(10, 0.05f).SetEase(Ease.OutCubic).SetRelative();
+        impactTween.onComplete = delegate ()
         {
             transform.DOLocalMoveY(-10, 0.05f).SetEase(Ease.OutCubic).SetRelative();
         };
@@ -84,6 +84,6 @@ public class localRotation : MonoBehaviour
 
     void animationSuccess()
     {
-        te.PlayBackwards();
+        impactTween.PlayBackwards();
     }
 }
